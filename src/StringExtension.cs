@@ -63,7 +63,7 @@ namespace Tellenix.Valranix.FrameworkExtensions
 
         public static string GenerateRandomAlphaNumString(int length)
         {
-            string chars = "abcdefghijklmnopqrztuvwxyz0123456789";
+            string chars = "abcdefghijklmnopqrstuvwxyz0123456789";
             return GenerateRandomString(chars, length);
         }
 
