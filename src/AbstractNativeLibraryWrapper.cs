@@ -12,10 +12,9 @@ namespace Tellenix.Valranix.FrameworkExtensions
     public abstract class AbstractNativeLibraryWrapper : IDisposable
     {
         /// <summary>
-        /// A set, so a handle returned by several loads of the same library is stored once and
-        /// freed once.
+        /// One entry a load, so a library loaded several times has a FreeLibrary for each load.
         /// </summary>
-        private readonly HashSet<IntPtr> listOfLibrariesHandleToFree = new HashSet<IntPtr>();
+        private readonly List<IntPtr> listOfLibrariesHandleToFree = new List<IntPtr>();
         #region Native library loading API on Windows
         [DllImport("Kernel32.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         private static extern IntPtr LoadLibraryEx(string path, IntPtr hFile, uint dwFlags);
@@ -54,7 +53,7 @@ namespace Tellenix.Valranix.FrameworkExtensions
             // This runs whether or not disposing is true, since the handles are unmanaged. Zero
             // handles and successfully freed handles leave the set. A handle whose FreeLibrary
             // returns false stays in it.
-            listOfLibrariesHandleToFree.RemoveWhere(libHandle => (libHandle == IntPtr.Zero || FreeLibrary(libHandle)));
+            listOfLibrariesHandleToFree.RemoveAll(libHandle => (libHandle == IntPtr.Zero || FreeLibrary(libHandle)));
 
             disposed = true;
         }
