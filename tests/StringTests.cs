@@ -36,11 +36,10 @@ namespace Tellenix.Valranix.FrameworkExtensions.Tests
         }
 
         [Fact]
-        public void GenerateRandomHexStringUsesOnlyHexDigits()
+        public void GenerateRandomHexStringUsesEveryHexDigit()
         {
-            var value = StringUtils.GenerateRandomHexString(64);
-            Assert.Equal(64, value.Length);
-            Assert.All(value, c => Assert.Contains(c, "abcdef0123456789"));
+            var value = StringUtils.GenerateRandomHexString(1600);
+            Assert.Equal("0123456789abcdef", new string(value.Distinct().OrderBy(c => c).ToArray()));
         }
     }
 }
