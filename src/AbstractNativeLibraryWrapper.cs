@@ -51,7 +51,7 @@ namespace Tellenix.Valranix.FrameworkExtensions
             }
 
             // This runs whether or not disposing is true, since the handles are unmanaged. Zero
-            // handles and successfully freed handles leave the set. A handle whose FreeLibrary
+            // handles and successfully freed handles leave the list. A handle whose FreeLibrary
             // returns false stays in it.
             listOfLibrariesHandleToFree.RemoveAll(libHandle => (libHandle == IntPtr.Zero || FreeLibrary(libHandle)));
 
