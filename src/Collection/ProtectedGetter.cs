@@ -73,13 +73,13 @@ namespace Tellenix.Valranix.FrameworkExtensions.Collection
         /// Gets the cookie or null if no cookie has the given name.
         /// </summary>
         /// <param name="collection">The collection.</param>
-        /// <param name="domain">The cookie name.</param>
+        /// <param name="name">The cookie name.</param>
         /// <returns></returns>
-        public static Cookie GetOrNull(this CookieCollection collection, string domain)
+        public static Cookie GetOrNull(this CookieCollection collection, string name)
         {
-            // domain is compared case-sensitively with each cookie's Name before the name indexer
+            // name is compared case-sensitively with each cookie's Name before the name indexer
             // fetches the cookie.
-            return collection.Cast<Cookie>().Any(c => c.Name.Equals(domain)) ? collection[domain] : null;
+            return collection.Cast<Cookie>().Any(c => c.Name.Equals(name)) ? collection[name] : null;
         }
     }
 }
